@@ -1,0 +1,16 @@
+using UnityEngine;
+
+[AddComponentMenu("Image Effects/Twirl")]
+[ExecuteInEditMode]
+public class TwirlEffect : ImageEffectBase
+{
+	public Vector2 radius = new Vector2(0.3f, 0.3f);
+	public float angle = 50;
+	public Vector2 center = new Vector2(0.5f, 0.5f);
+	
+	// Called by camera to apply image effect
+	void OnRenderImage (RenderTexture source, RenderTexture destination){
+		// Public fields are read on every frame, so changes in the inspector show up live.
+		ImageEffects.RenderDistortion (material, source, destination, angle, center, radius);
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace UnityStandardAssets.ImageEffects
+{
+    /// <summary>
+    /// Auto is 0, the default for a field that was never set.
+    /// </summary>
+    public enum HDRBloomMode {
+        Auto = 0,
+        On = 1,
+        Off = 2,
+    }
+}
