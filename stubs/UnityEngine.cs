@@ -143,14 +143,13 @@ namespace UnityEngine
 			Time.time += seconds * Time.timeScale;
 			for (Timer t; (t = timers.Where (x => x.due <= Time.time).OrderBy (x => x.due).FirstOrDefault ()) != null;)
 			{
-				if (t.repeat > 0)
+				bool alive = t.owner == null || Object.scene.Contains (t.owner.gameObject);
+				if (alive && t.repeat > 0)
 					t.due += t.repeat;
 				else
 					timers.Remove (t);
-				if (t.owner == null || Object.scene.Contains (t.owner.gameObject))
+				if (alive)
 					t.run ();
-				else
-					timers.Remove (t);
 			}
 		}
 	}
