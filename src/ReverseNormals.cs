@@ -29,7 +29,9 @@ public class ReverseNormals : MonoBehaviour {
 				mesh.SetTriangles(triangles, m);
 			}
 		}
-		// The collider gets the flipped mesh.
-		GetComponent<MeshCollider>().sharedMesh = filter.mesh;
+		// The collider, where there is one, gets the flipped mesh.
+		MeshCollider meshCollider = GetComponent<MeshCollider>();
+		if (meshCollider != null)
+			meshCollider.sharedMesh = filter.mesh;
 	}
 }

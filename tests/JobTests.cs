@@ -170,6 +170,12 @@ public class JobTests
 		Assert.Equal ("(-1, -1, -1) (1, -1, -1) (-1, 1, -1)", string.Join (" ", mesh.normals));
 		Assert.Equal (new[] { 1, 0, 2 }, mesh.GetTriangles (0));
 		Assert.Same (mesh, Program.sky.GetComponent<MeshCollider> ().sharedMesh);
+
+		var dome = new GameObject ("Dome").AddComponent<MeshFilter> ();
+		dome.mesh = new Mesh { normals = new[] { new Vector3 (1, 1, 1) } };
+		dome.gameObject.AddComponent<ReverseNormals> ();
+		PlayerLoop.Step (0);
+		Assert.Equal ("(-1, -1, -1)", string.Join (" ", dome.mesh.normals));
 	}
 
 	[Fact]
