@@ -87,7 +87,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T> () => gameObject.GetComponent<T> ();
-		public Component GetComponent (Type type) => gameObject.GetComponent (type);
 
 		// Calls a method of this component by name, private too, as the engine does; missing arguments are null.
 		internal void Call (string methodName, params object[] args)
