@@ -12,11 +12,11 @@ using Xunit;
 public class Manager : Singleton<Manager> { }
 
 // Each test loads the example's scenes and makes the calls that the example's commands make.
-public class JobTests
+public class GameTests
 {
 	readonly StringWriter log = new StringWriter ();
 
-	public JobTests ()
+	public GameTests ()
 	{
 		Console.SetOut (log);
 		Time.timeScale = 1;
